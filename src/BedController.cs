@@ -31,14 +31,14 @@ public class BedController : MonoBehaviour
 	{
 		if (obj.CompareTag("Player")) 
 		{
-			Variables.isSleepArea = true;
-			Variables.sleepPosition = this.transform.GetChild(1).position;
-			Variables.sleepRotation = this.transform.GetChild(1).rotation;
+			Variables.isSleepArea = false;
+			Variables.sleepPosition = Vector3.zero;
+			Variables.sleepRotation = Quaternion.identity;
 			if (eventHandler == null) 
 			{
 				eventHandler = GameObject.FindWithTag("Hud").GetComponent<EventHandler>();
 			}
-			eventHandler.ShowTriggerButton();
+			eventHandler.HideTriggerButton();
 		}
 	}
 }

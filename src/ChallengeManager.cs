@@ -39,6 +39,11 @@ public class ChallengeManager : SingletonForScripts<ChallengeManager>
         // calls.
         challangeArrow = GameObject.FindGameObjectWithTag("AlignedArrow").transform.GetChild(0).GetComponent<ArrowDirectionController>();
 
+        // The tutorial starts with the level until it has been finished once.
+        if (!UserPrefs.isTutorialFinished)
+        {
+            showTutorial();
+        }
 
     }
 

@@ -9,6 +9,31 @@ public class Coin : Collectible {
 	protected bool isActive;
 
 	/// <summary>
+	/// Each coin sets itself up by the kind its name starts with (bronze 10, gold 25, platinum 50)
+	/// and stays hidden until the spawn manager shows it.
+	/// </summary>
+	void Awake () {
+		coinInitialize (name.StartsWith ("Platinum") ? 50 : name.StartsWith ("Gold") ? 25 : 10, transform);
+		hideCoin ();
+	}
+
+	void OnTriggerEnter (Collider other) {
+		if (isActive && other.CompareTag ("Player")) {
+			UserPrefs.totalCoins += currencyValue;
+			if (currencyValue == 50) {
+				Variables.platinumCoinsCollected++;
+			} else if (currencyValue == 25) {
+				Variables.goldCoinsCollected++;
+			} else {
+				Variables.bronzeCoinsCollected++;
+			}
+			UserPrefs.Save ();
+			showEffect ();
+			hideCoin ();
+		}
+	}
+
+	/// <summary>
 	/// Loads the effect prefab and sets the value; must precede showEffect, hideCoin and showCoin,
 	/// which rely on these fields.
 	/// </summary>

@@ -167,10 +167,9 @@ public class GoAndGetItemsController : MonoBehaviour
                 {
                     registerCollectedItem(sunBath);
                 }
-                else if (UserPrefs.currentChallenge3.Equals(2) && Area2ItemID.Equals(2))
+                else if (UserPrefs.currentChallenge3.Equals(0) && Area2ItemID.Equals(2))
                 {
-                    // Registers "825", not this object's seaFood name.
-                    registerCollectedItem("825");
+                    registerCollectedItem(seaFood);
                 }
                 setRenderersFalse();
                 Invoke("setRenderersTrue", spawnTime);

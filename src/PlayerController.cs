@@ -49,6 +49,32 @@ public class PlayerController : Player
 		if (!this.isBusy) {
 			this.NavigatePlayer ();
 		}
+
+		// The camera turns to the front view once the free player has rested cameraSwitchDelay
+		// seconds, and comes back as soon as she moves, is busy or rides the whale.
+		if (!this.isBusy && !Variables.isWhaleRide && this.playerAnimation.CurrentAnimationEquals ("IsIdle")) {
+			if (!this.hasTakenTimeStamp) {
+				this.hasTakenTimeStamp = true;
+				this.cameraSwitchTimeStamp = Time.time;
+			} else if (!this.hasCameraSwitched && Time.time > this.cameraSwitchTimeStamp + this.cameraSwitchDelay) {
+				this.hasCameraSwitched = true;
+				GameObject.FindWithTag ("Manager").GetComponent<CameraPositionController> ().SetFrontCamera ();
+			}
+		} else {
+			this.hasTakenTimeStamp = false;
+			if (this.hasCameraSwitched) {
+				this.hasCameraSwitched = false;
+				this.MoveBackCamera ();
+			}
+		}
+
+		// Health comes back one point every regenerateHealthDelay seconds, shown on the bar.
+		if (!this.playerHealth.getDeathStatus () && Time.time > this.regenerateTimeStamp + this.regenerateHealthDelay) {
+			this.regenerateTimeStamp = Time.time;
+			this.playerHealth.regenerateHealth ();
+			this.eventHandler.setPlayerHealth (this.playerHealth.getCurrentHealth (), this.playerHealth.getTotalHealth ());
+			this.eventHandler.playerHealthBar.fillAmount = (float)this.playerHealth.getCurrentHealth () / this.playerHealth.getTotalHealth ();
+		}
 	}
 
 	public void Sit() {

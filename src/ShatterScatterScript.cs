@@ -9,6 +9,11 @@ public class ShatterScatterScript : MonoBehaviour {
     float requiredForce = 0.01f;
     void Start () {
         cf = GetComponent<ConstantForce>();
+        // The pieces left by a shatter are what scatters.
+        if (GetComponent<ShatterTool>().IsLastGeneration)
+        {
+            startScatter();
+        }
     }
 
     public void OnCollisionEnter(Collision collision)

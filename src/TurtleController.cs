@@ -51,9 +51,9 @@ public class TurtleController : NPCQuest {
 					Variables.isGoldBiscuitPicked = false;
 				}
 			} else if (UserPrefs.currentChallenge8 == 2 && Variables.isChallenge8On) {
-				if (Variables.isHerbJuicePicked) {
+				if (Variables.isTurtleMedicinePicked) {
 					acceptChallenge (1320.ToString());
-					Variables.isHerbJuicePicked = false;
+					Variables.isTurtleMedicinePicked = false;
 				}
 			} else {
 				if (GameObject.FindWithTag("QuestPickPanel") == null 
