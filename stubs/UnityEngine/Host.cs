@@ -362,7 +362,8 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float delay, float rate)
         {
-            invokes.Add(new InvokeEntry { target = target, method = method, due = clock + delay, rate = rate });
+            // Counted from now, as Time.time reads: inside a fixed step that is the step's time.
+            invokes.Add(new InvokeEntry { target = target, method = method, due = Math.Max(clock, fixedClock) + delay, rate = rate });
         }
 
         internal static void CancelInvokes(MonoBehaviour target, string method)
