@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (not Unity itself): plain physics. Colliders are spheres; each fixed
 // step integrates forces on rigidbodies and sends OnTriggerEnter/Exit (when one of a pair is a
 // trigger) or OnCollisionEnter/Exit to the scripts on each collider's object as pairs start or stop
-// overlapping. There is no collision response: bodies pass through each other.
+// overlapping; as in Unity, a pair of which neither moves with a rigidbody or character controller
+// sends nothing. There is no collision response: bodies pass through each other.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -176,12 +177,13 @@ namespace UnityEngine
             List<Collider> live = Live();
             var centers = live.ToDictionary(c => c, c => c.WorldCenter);
             var bodies = live.ToDictionary(c => c, Body);
+            var moving = new HashSet<Collider>(live.Where(c => bodies[c].GetComponent<Rigidbody>() != null || bodies[c].GetComponent<CharacterController>() != null));
             var now = new HashSet<long>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider a = live[i], b = live[j];
-                    if (bodies[a] == bodies[b]) continue;
+                    if (bodies[a] == bodies[b] || (!moving.Contains(a) && !moving.Contains(b))) continue;
                     if (Vector3.Distance(centers[a], centers[b]) >= a.WorldRadius + b.WorldRadius) continue;
                     if (a.GetInstanceID() > b.GetInstanceID()) { Collider t = a; a = b; b = t; }
                     long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
