@@ -18,10 +18,12 @@ public class iTween : MonoBehaviour {
 	private bool hasLookPoint;
 	private Vector3 lookPoint;
 	private Transform lookTransform;
+	// "x", "y" or "z": looking turns the object about that axis only.
+	private string lookAxis;
 
 	/// <summary>
-	/// Reads "position" (Vector3), "time" (int or float) and the optional "looktarget" (Vector3 or
-	/// Transform); other keys are ignored.
+	/// Reads "position" (Vector3), "time" (int or float), the optional "looktarget" (Vector3 or
+	/// Transform) and "axis" (the one axis looking may turn about); other keys are ignored.
 	/// </summary>
 	public static void MoveTo (GameObject target, Hashtable args) {
 		iTween tween = BeginMove (target, (Vector3)args ["position"], System.Convert.ToSingle (args ["time"]));
@@ -32,6 +34,7 @@ public class iTween : MonoBehaviour {
 			tween.hasLookPoint = true;
 			tween.lookPoint = (Vector3)look;
 		}
+		tween.lookAxis = args ["axis"] as string;
 	}
 
 	public static void MoveTo (GameObject target, Vector3 position, float time) {
@@ -84,11 +87,13 @@ public class iTween : MonoBehaviour {
 		float t = time > 0f ? Mathf.Clamp01 (elapsed / time) : 1f;
 		if (kind == Kind.Move) {
 			transform.position = from + (to - from) * t;
+			Vector3 before = transform.eulerAngles;
 			if (lookTransform != null) {
 				transform.LookAt (lookTransform);
 			} else if (hasLookPoint && Vector3.Distance (lookPoint, transform.position) > 0.001f) {
 				transform.LookAt (lookPoint);
 			}
+			keepAxis (before);
 		} else if (kind == Kind.Rotate) {
 			transform.localEulerAngles = from + to * t;
 		} else {
@@ -96,6 +101,18 @@ public class iTween : MonoBehaviour {
 		}
 		if (t >= 1f) {
 			Finish (true);
+		}
+	}
+
+	// With an "axis", only that angle of the look is taken; the others stay as they were.
+	private void keepAxis (Vector3 before) {
+		Vector3 look = transform.eulerAngles;
+		if (lookAxis == "x") {
+			transform.eulerAngles = new Vector3 (look.x, before.y, before.z);
+		} else if (lookAxis == "y") {
+			transform.eulerAngles = new Vector3 (before.x, look.y, before.z);
+		} else if (lookAxis == "z") {
+			transform.eulerAngles = new Vector3 (before.x, before.y, look.z);
 		}
 	}
 
