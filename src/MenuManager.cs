@@ -24,6 +24,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
 		closeMenu ();
 		menuIndex++;
 		if (menuIndex >= menus.Length) {
+			// The level reloads the saved state, so the chosen mermaid is saved first.
+			UserPrefs.Save ();
 			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.NONE, GameManager.GameState.GAMEPLAY);
 			Application.LoadLevel ("Mermaid_Sim2");
 		} else {
