@@ -238,7 +238,7 @@ namespace Example
             mark.Add<ExclamationMarkController>();
             Obj("SinkingBoy", null, "SinkingBoy", 0, 102, 905).Mesh();
 
-            // Area 10: the seahorse hiding in the cave swims out to its target once found.
+            // Area 10: once she finds the cave, the seahorse outside swims to its target inside.
             GameObject cave = Obj("SeaHorseCave", null, null, -600, 100, 600);
             cave.Add<Light>();
             cave.Sphere(10f);
@@ -295,7 +295,8 @@ namespace Example
             Obj("Terrain", null, "Terrain", 0, 100, -60).Sphere(10f);
             Creature("StarFish", null, null, 60, 100, 60).Add<StarFishController>();
 
-            Creature("Shark", null, "Enemy", 600, 100, 0, 2f, false).Add<SharkController>();
+            // Near enough to the start for NPCManager to wake it, so it wanders once she is within 60.
+            Creature("Shark", null, "Enemy", -120, 100, 60, 2f, false).Add<SharkController>();
             Creature("JellyFish", null, "Enemy", 600, 100, 150, 1.5f, false).Add<JellyFishController>();
 
             Creature("Girl", null, null, -600, 100, -300).Add<GirlController>();

@@ -14,11 +14,12 @@ namespace Tests
         static GameObject FaceTheShark()
         {
             Play.Level();
-            Play.Place(new Vector3(600, 100, 12), 180f);
-            return Play.Find("Shark");
+            GameObject shark = Play.Find("Shark");
+            Play.Place(shark.transform.position + new Vector3(0, 0, 12), 180f);
+            return shark;
         }
 
-        // Job 4: the held attack button swings the tail once per 1.15 s at most; a swing hits once.
+        // Job 4: the held attack button swings the tail once per 1.15 s; a swing hits once.
         [Fact]
         public void HeldAttackButtonSwingsTheTailIntoTheShark()
         {
@@ -43,7 +44,7 @@ namespace Tests
             Assert.False(Play.Mermaid.GetComponent<PlayerAttackController>().mermaidTailCollider.enabled);
 
             Assert.True(Host.RunUntil(() => Anim.GetBool("IsAttack"), 3f));
-            Assert.True(Time.time - swung >= 1.15f);
+            Assert.InRange(Time.time - swung, 1.15f, 1.2f);
             Hud.OnAttackUp();
             Host.Frame();
             Assert.False(Host.RunUntil(() => Anim.GetBool("IsAttack"), 3f));
@@ -82,7 +83,7 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // SharkController's ranges (woken as NPCManager wakes what is near the start) and death:
+        // SharkController's ranges (NPCManager woke it, being near the start) and death:
         // it wanders within 60 and hides the enemy bar, chases within 30, a dead shark bites no
         // more and SpawnManager brings a new one to the first pose after respawnDelay.
         [Fact]
@@ -91,16 +92,16 @@ namespace Tests
             Play.Level();
             GameObject shark = Play.Find("Shark");
             SharkController controller = shark.GetComponent<SharkController>();
-            Play.Place(new Vector3(600, 100, -45), 0f);
-            controller.setActiveStatus(true);
-            controller.getNPCAnimation().turnOnAnimator();
+            Vector3 start = shark.transform.position;
+            Assert.True(shark.GetComponent<Animator>().enabled);
+            Play.Place(start + new Vector3(0, 0, -45), 0f);
             controller.getHit(1);
             Assert.Equal(1f, Hud.enemyHealthPanel.alpha);
             Host.RunSeconds(2f);
-            Assert.InRange(shark.transform.position.z, 3.8f, 4.2f);
+            Assert.InRange(shark.transform.position.z - start.z, 3.8f, 4.2f);
             Assert.Equal(0f, Hud.enemyHealthPanel.alpha);
 
-            Play.Place(new Vector3(600, 100, 30), 180f);
+            Play.Place(shark.transform.position + new Vector3(0, 0, 26), 180f);
             float z = shark.transform.position.z;
             Host.RunSeconds(1f);
             Assert.InRange(shark.transform.position.z - z, 4.8f, 5.2f);
@@ -117,7 +118,7 @@ namespace Tests
             Assert.True(Host.RunUntil(() => GameObject.Find("Shark(Clone)") != null, delay));
             Assert.InRange(Time.time - died, delay, delay + 0.05f);
             Transform again = GameObject.Find("Shark(Clone)").transform;
-            Assert.Equal(new Vector3(600, 100, 0), again.position);
+            Assert.Equal(start, again.position);
             Assert.Equal(Quaternion.identity, again.rotation);
             Play.NoErrors();
         }

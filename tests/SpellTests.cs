@@ -15,6 +15,7 @@ namespace Tests
         // and it flies until it hits; then the mermaid is free again.
         static void Cast(Action click, string spell)
         {
+            float cast = Time.time;
             click();
             GameObject ball = Play.Find(spell + "(Clone)");
             Assert.Equal(Play.Mermaid.transform.Find("SpellCastBody").position, ball.transform.position);
@@ -22,7 +23,7 @@ namespace Tests
             Play.Mermaid.SendMessage("ReleaseSpell");
             Assert.True(Host.RunUntil(() => ball == null, 5f));
             Assert.NotNull(GameObject.Find(spell + "Explosion(Clone)"));
-            Host.RunSeconds(1.5f);
+            Host.RunSeconds(Mathf.Max(1.5f, cast + 2.05f - Time.time));
         }
 
         // Job 5: fire and thunder take one from the HUD counters and home on the shark off to the
@@ -33,12 +34,12 @@ namespace Tests
             Play.Level();
             UserPrefs.totalCoins = 260;
             UserPrefs.totalGems = 1;
-            Play.Place(new Vector3(600, 100, -30), 25f);
+            // Far enough that the wandering shark cannot catch a spell before it is thrown.
+            Play.Place(Play.Find("Shark").transform.position + new Vector3(0, 0, -45), 25f);
             EventHandler hud = Play.Hud;
 
             Cast(hud.OnFireBallSpellCastClick, "FireBall");
             Assert.Equal("2", Label("FireSpellCounter"));
-            Assert.Equal(1f, hud.enemyHealthPanel.alpha);
             Assert.Equal(0.8f, hud.enemyHealthBar.fillAmount, 3);
             Cast(hud.OnThunderBallSpellCastClick, "ThunderBall");
             Assert.Equal("1", Label("ThunderSpellCounter"));
@@ -69,7 +70,7 @@ namespace Tests
         public void SpellWithNoEnemyInViewFliesStraight()
         {
             Play.Level();
-            Play.Place(new Vector3(600, 100, -30), 70f);
+            Play.Place(Play.Find("Shark").transform.position + new Vector3(0, 0, -30), 70f);
             Play.Hud.OnFireBallSpellCastClick();
             GameObject ball = Play.Find("FireBall(Clone)");
             Play.Mermaid.SendMessage("ReleaseSpell");

@@ -25,7 +25,8 @@ namespace Tests
             Assert.Equal("2", Play.Find("ThunderSpellCounter").GetComponent<Text>().text);
 
             Assert.True(Play.Find("StarFish").GetComponent<Animator>().enabled);
-            Assert.False(Play.Find("Shark").GetComponent<Animator>().enabled);
+            Assert.True(Play.Find("Shark").GetComponent<Animator>().enabled);
+            Assert.False(Play.Find("JellyFish").GetComponent<Animator>().enabled);
             Assert.Equal(400f, Camera.main.layerCullDistances[9]);
             Assert.True(Camera.main.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
             Assert.StartsWith("FPS = ", Play.Find("FPS").GetComponent<Text>().text);
