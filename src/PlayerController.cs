@@ -11,7 +11,7 @@ public class PlayerController : Player
 	/// <summary>
 	/// Seconds before SetFree runs and input is accepted again.
 	/// </summary>
-	private const float attackDuration = 1.2f;
+	private const float attackDuration = 1.15f;
 	private const float spellDuration = 2.0f;
 	private float regenerateHealthDelay;
 	private float regenerateTimeStamp;
