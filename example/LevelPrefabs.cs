@@ -77,13 +77,8 @@ namespace Example
             ParticleSystem right = Obj("RightArmBubbles", mermaid).Particles(true, 5f, 1f);
             ParticleSystem left = Obj("LeftArmBubbles", mermaid).Particles(true, 5f, 1f);
             TrailRenderer trail = Obj("Trail", mermaid).Add<TrailRenderer>(t => t.enabled = false);
-            Obj("Body", mermaid).Add<SkinnedMeshRenderer>().gameObject.Add<PlayerTextureHandler>(p =>
-            {
-                p.material1 = Named<Material>("Mermaid1");
-                p.material2 = Named<Material>("Mermaid2");
-                p.material3 = Named<Material>("Mermaid3");
-            });
-            CuteCatOutfitController outfit = Outfits.CuteCat(mermaid);
+            Outfits.Body(mermaid);
+            Outfits.CuteCat(mermaid);
 
             mermaid.Add<PlayerController>();
             mermaid.Add<RotatePlayerUpDown>();

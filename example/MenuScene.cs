@@ -62,14 +62,7 @@ namespace Example
         static GameObject CuteMermaid(string name, GameObject parent, float x)
         {
             GameObject mermaid = Build.Obj(name, parent, null, x, 0, 0);
-            GameObject body = Build.Obj("Body", mermaid);
-            body.Add<SkinnedMeshRenderer>();
-            body.Add<PlayerTextureHandler>(p =>
-            {
-                p.material1 = Build.Named<Material>("Mermaid1");
-                p.material2 = Build.Named<Material>("Mermaid2");
-                p.material3 = Build.Named<Material>("Mermaid3");
-            });
+            Outfits.Body(mermaid);
             Outfits.CuteCat(mermaid);
             return mermaid;
         }

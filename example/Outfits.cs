@@ -1,4 +1,4 @@
-// The outfit containers of a mermaid model as OutfitManager looks them up: hats Hat1..Hat5, glasses
+// A mermaid model's skin and outfit containers as the scripts look them up: hats Hat1..Hat5, glasses
 // Glasses1 (one mesh) and Glasses2..Glasses5 (meshes on two children each), and the hair.
 using UnityEngine;
 using static Example.Build;
@@ -40,6 +40,19 @@ namespace Example
                 h.material5 = Named<Material>("Hair5");
             });
             return hair.transform;
+        }
+
+        // The skin, whose material PlayerTextureHandler picks by the chosen mermaid.
+        public static void Body(GameObject model)
+        {
+            GameObject body = Obj("Body", model);
+            body.Add<SkinnedMeshRenderer>();
+            body.Add<PlayerTextureHandler>(p =>
+            {
+                p.material1 = Named<Material>("Mermaid1");
+                p.material2 = Named<Material>("Mermaid2");
+                p.material3 = Named<Material>("Mermaid3");
+            });
         }
 
         public static CuteCatOutfitController CuteCat(GameObject model)
