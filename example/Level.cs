@@ -35,7 +35,7 @@ namespace Example
             camera.Add<OcclusionController>();
             Obj("Bubbles", camera).Particles(true, 5f, 2f, false);
 
-            EventHandler hud = Hud(out GameObject[] buttons);
+            GameObject[] buttons = Hud();
             Arrow();
             GameObject areas = ChallengeAreas();
             Tutorial();
@@ -69,7 +69,8 @@ namespace Example
             });
         }
 
-        static EventHandler Hud(out GameObject[] buttons)
+        // The HUD with its EventHandler; returns the control buttons PauseResume switches.
+        static GameObject[] Hud()
         {
             GameObject hud = Obj("Hud", null, "Hud");
             CanvasGroup triggerPanel = Group("TriggerButtonPanel", hud, null, 0f);
@@ -86,8 +87,8 @@ namespace Example
             CanvasGroup time = Group("bg_Time", hud, "bg_Time", 0f);
             Label("lbl_TimeHUD", time.gameObject, "lbl_TimeHUD");
             Label("FPS", hud).gameObject.Add<CSharpFPS>();
-            buttons = new[] { Button("btn_spell", hud), Button("btn_up", hud), Button("btn_down", hud), Button("btn_attack", hud), Button("btn_pause", hud) };
-            return hud.Add<EventHandler>(e =>
+            GameObject[] buttons = { Button("btn_spell", hud), Button("btn_up", hud), Button("btn_down", hud), Button("btn_attack", hud), Button("btn_pause", hud) };
+            hud.Add<EventHandler>(e =>
             {
                 e.triggerButtonPanel = triggerPanel;
                 e.triggerButton = trigger.GetComponent<Image>();
@@ -101,6 +102,7 @@ namespace Example
                 e.tutorialDescription = tutorialText;
                 e.bloodyScreen = bloody;
             });
+            return buttons;
         }
 
         // The hint arrow: its first child carries the mesh and the direction script.
@@ -178,12 +180,11 @@ namespace Example
                 }
         }
 
-        static GameObject Indicator(GameObject npc)
+        static void Indicator(GameObject npc)
         {
             GameObject mark = Obj("QuestIndicator", npc, null, 0, 4, 0);
             mark.Mesh();
             mark.Add<ExclamationMarkController>();
-            return mark;
         }
 
         // The characters that give challenges; each has its quest indicator at the child index its
