@@ -246,10 +246,9 @@ public class Player : MonoBehaviour
     //Releases the spell at the end of the animation based on animation event
     public void ReleaseSpell()
     {
+        isSpellCast = false;
         if (!playerHealth.getDeathStatus() && spellPower != null)
         {
-            isSpellCast = false;
-
             spellPower.GetComponent<Spell>().throwSpell();
             // Unparenting lets the thrown spell travel on its own, independent of the player.
             spellPower.transform.SetParent(null);

@@ -65,6 +65,26 @@ namespace Tests
             Play.NoErrors();
         }
 
+        // With the shark biting her, the fire ball hits it before it is released; the cast clip
+        // still ends, and the next press casts again.
+        [Fact]
+        public void SpellThatHitsBeforeItsReleaseLetsTheNextCast()
+        {
+            Play.Level();
+            Play.Place(Play.Find("Shark").transform.position + new Vector3(0, 0, -3), 0f);
+            Play.Hud.OnFireBallSpellCastClick();
+            Host.RunFrames(2);
+            Assert.Null(GameObject.Find("FireBall(Clone)"));
+            Assert.Equal(0.8f, Play.Hud.enemyHealthBar.fillAmount, 3);
+            Play.Mermaid.SendMessage("ReleaseSpell");
+            Host.RunSeconds(2.1f);
+
+            Play.Hud.OnFireBallSpellCastClick();
+            Assert.Equal("1", Label("FireSpellCounter"));
+            Play.Find("FireBall(Clone)");
+            Play.NoErrors();
+        }
+
         // A spell finds no enemy beyond 65 degrees of its heading and flies straight on.
         [Fact]
         public void SpellWithNoEnemyInViewFliesStraight()
