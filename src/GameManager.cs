@@ -64,7 +64,7 @@ public class GameManager : SingeltonBase<GameManager> {
 
 	/// <summary>
 	/// Asks the store; only a paid purchase credits the coins and gems named in the product id
-	/// (e.g. "com.brilaro.mermaid.coins2500gems8" gives 2500 coins and 8 gems).
+	/// (e.g. an id ending in "coins2500gems8" gives 2500 coins and 8 gems).
 	/// </summary>
 	public void PurchasePackage (string productId) {
 		if (!Billing.Purchase (productId)) {

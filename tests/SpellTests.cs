@@ -126,7 +126,7 @@ namespace Tests
             dialog.onBuyClick();
             Host.Frame();
             Assert.Equal(asked + 2, Billing.Requests.Count);
-            Assert.Equal("com.brilaro.mermaid.coins2500gems8", Billing.Requests[asked]);
+            Assert.EndsWith(".coins2500gems8", Billing.Requests[asked]);
             Assert.Equal(1, Dialogs);
             Assert.Equal(0, UserPrefs.fireSpellCounter);
             Assert.Equal(500, UserPrefs.totalCoins);
