@@ -30,14 +30,13 @@ public class GoAndGetItemsController : MonoBehaviour
     public const string goldCoins = "2020";
 
     /// <summary>
-    /// Ids default to 0, so an object whose name matches no area still counts as item 0 in every
-    /// area.
+    /// Ids start at -1, so an item counts only in the area its name belongs to.
     /// </summary>
-    private int Area0ItemID;
-    private int Area1ItemID;
-    private int Area2ItemID;
-    private int Area3ItemID;
-    private int Area9ItemID;
+    private int Area0ItemID = -1;
+    private int Area1ItemID = -1;
+    private int Area2ItemID = -1;
+    private int Area3ItemID = -1;
+    private int Area9ItemID = -1;
 
     private Renderer[] renderer;
 

@@ -192,7 +192,8 @@ namespace Tests
         }
 
         // The dolphin's asked item counts only when fetched to the dolphin, not to another
-        // character (who opens no panel during a challenge); another area's item counts nothing.
+        // character (who opens no panel during a challenge); another area's item counts nothing,
+        // in a challenge of any kind.
         [Fact]
         public void WrongObjectivesAreNotCounted()
         {
@@ -208,6 +209,14 @@ namespace Tests
             SwimInto("Dolphin", 3f);
             Assert.True(Variables.questSuccessful);
             Assert.Equal(1, UserPrefs.currentChallenge6);
+
+            // Area 1's step 0 asks for 150: area 0's step-0 item does not win it.
+            CloseQuestComplete();
+            Accept("ChallengeArea2");
+            SwimInto("25");
+            Host.RunSeconds(2.1f);
+            Assert.Null(GameObject.FindWithTag("QuestComplete"));
+            Assert.Equal(0, UserPrefs.currentChallenge2);
             Play.NoErrors();
         }
     }
