@@ -22,9 +22,7 @@ public class OutfitManager : MonoBehaviour {
 	private readonly string[] shoesFRArray = {"CanvasFR","CloneFR","LeatherFR","MozaFR","SantaFR"};
  
 	public void setHat(Transform hatContainer, int indexOfPlayer) {
-		// The range check uses the current player's hat, but the index looks up indexOfPlayer's
-		// hat; both must be valid for that cat.
-		if (UserPrefs.catData [UserPrefs.playerID].currHat > -1 && UserPrefs.catData [UserPrefs.playerID].currHat < Variables.totalHats) {
+		if (UserPrefs.catData [indexOfPlayer].currHat > -1 && UserPrefs.catData [indexOfPlayer].currHat < Variables.totalHats) {
 			// FindChild returns null when no child has the name, which would throw on the next
 			// line.
 			currentHat = hatContainer.FindChild (hatArray [UserPrefs.catData [indexOfPlayer].currHat]);
@@ -42,7 +40,7 @@ public class OutfitManager : MonoBehaviour {
 	}
 
 	public void setGlasses(Transform glassesContainer, int indexOfPlayer) {
-		if (UserPrefs.catData [UserPrefs.playerID].currGlasses > -1 && UserPrefs.catData [UserPrefs.playerID].currGlasses < Variables.totalGlasses) {
+		if (UserPrefs.catData [indexOfPlayer].currGlasses > -1 && UserPrefs.catData [indexOfPlayer].currGlasses < Variables.totalGlasses) {
 			currentGlasses = glassesContainer.FindChild (glassesArray [UserPrefs.catData [indexOfPlayer].currGlasses]);
 			// Glasses at index 0 are one mesh; the others are split into child meshes, each
 			// switched on alone.

@@ -164,6 +164,24 @@ namespace Tests
             Play.NoErrors();
         }
 
+        // On a fresh save with the third mermaid chosen, the first hat and glasses dress all three
+        // models at once.
+        [Fact]
+        public void FirstOutfitPickDressesEveryMermaidWhicheverIsChosen()
+        {
+            Menu();
+            MainPlay();
+            Arrows.NextOnCLick();
+            Arrows.NextOnCLick();
+            Assert.Equal(2, UserPrefs.playerID);
+            Toggle<HatsToggleController>("HatsToggle").onToggleClicked(4);
+            Toggle<GlassesToggleController>("GlassesToggle").onToggleClicked(1);
+            Host.Frame();
+            foreach (string m in new[] { "Mermaid1", "Mermaid2", "Mermaid3" })
+                Assert.True(Shown(Play.Find(m).transform, "Hats/Hat5") && Shown(Play.Find(m).transform, "Glasses/Glasses2"), m);
+            Play.NoErrors();
+        }
+
         static void Store(string name)
         {
             GameObject.FindWithTag("StoreMenu").transform.Find(name).GetComponent<StoreMenuListener>().BtnOnClick();
