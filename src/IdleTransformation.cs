@@ -27,7 +27,10 @@ public class IdleTransformation : MonoBehaviour {
 
     void OnTriggerEnter(Collider obj) {
         if (obj.CompareTag("PlayerDetectionSphere")) {
-
+            // Starts the bob again once OnTriggerExit has stopped it; while it runs a move is pending.
+            if (!IsInvoking("moveUP") && !IsInvoking("moveDown")) {
+                moveDown();
+            }
         }
     }
 

@@ -132,6 +132,33 @@ namespace Tests
             Play.NoErrors();
         }
 
+        // The floating rock stops bobbing once the mermaid has passed it and bobs again when she
+        // comes back.
+        [Fact]
+        public void FloatingRockBobsAgainWhenSheComesBack()
+        {
+            Play.Level();
+            Transform rock = Play.Find("FloatingRock").transform;
+            Vector3 at = rock.position;
+            Play.Place(at + new Vector3(0, 0, -10));
+            Play.Place(at + new Vector3(0, 0, -400));
+            Host.RunSeconds(6f);
+            float y = rock.position.y;
+            Host.RunSeconds(6f);
+            Assert.Equal(y, rock.position.y);
+
+            Play.Place(at + new Vector3(0, 0, -10));
+            float low = y, high = y;
+            Host.RunUntil(() =>
+            {
+                low = Mathf.Min(low, rock.position.y);
+                high = Mathf.Max(high, rock.position.y);
+                return false;
+            }, 6f);
+            Assert.True(high - low > 2f);
+            Play.NoErrors();
+        }
+
         // Job 12, breaks and effects: the vase she bumps is scored and shattered, its pieces scatter
         // and go; the coin's, the gem's and the fireball's effects end and are removed.
         [Fact]
