@@ -35,11 +35,11 @@ namespace Example
 
             // Exactly three children: the toggles dress mermaid i as child i.
             GameObject menuMermaids = Build.Obj("MenuMermaids");
-            CuteMermaid("Mermaid1", menuMermaids, 0);
-            CuteMermaid("Mermaid2", menuMermaids, 10);
-            CuteMermaid("Mermaid3", menuMermaids, 20);
+            CuteMermaid("Mermaid1", menuMermaids, 0, "Mermaid1");
+            CuteMermaid("Mermaid2", menuMermaids, 10, "Mermaid2");
+            CuteMermaid("Mermaid3", menuMermaids, 20, "Mermaid3");
 
-            CuteMermaid("MainMenuMermaid", null, -10);
+            CuteMermaid("MainMenuMermaid", null, -10, "Mermaid1");
 
             GameObject fluffy = Build.Obj("FluffyCat", null, null, 40, 0, 0);
             GameObject fluffyHead = Bone(fluffy, "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head");
@@ -58,11 +58,11 @@ namespace Example
             normal.Add<NormalCatOutfitController>();
         }
 
-        // A menu mermaid: the cute cat outfit containers (Hats, Glasses, Hair) and a textured Body.
-        static GameObject CuteMermaid(string name, GameObject parent, float x)
+        // A menu mermaid: the cute cat outfit containers (Hats, Glasses, Hair) and a Body in its skin.
+        static GameObject CuteMermaid(string name, GameObject parent, float x, string skin)
         {
             GameObject mermaid = Build.Obj(name, parent, null, x, 0, 0);
-            Outfits.Body(mermaid);
+            Outfits.Body(mermaid, skin);
             Outfits.CuteCat(mermaid);
             return mermaid;
         }

@@ -42,11 +42,17 @@ namespace Example
             return hair.transform;
         }
 
-        // The skin, whose material PlayerTextureHandler picks by the chosen mermaid.
-        public static void Body(GameObject model)
+        // The skin: a menu model wears its own; on the level's mermaid PlayerTextureHandler picks
+        // it by the chosen mermaid.
+        public static void Body(GameObject model, string skin = null)
         {
             GameObject body = Obj("Body", model);
-            body.Add<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer renderer = body.Add<SkinnedMeshRenderer>();
+            if (skin != null)
+            {
+                renderer.material = Named<Material>(skin);
+                return;
+            }
             body.Add<PlayerTextureHandler>(p =>
             {
                 p.material1 = Named<Material>("Mermaid1");

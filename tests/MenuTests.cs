@@ -149,7 +149,7 @@ namespace Tests
             Assert.True(Shown(Play.Find("Mermaid2").transform, "Hats/Hat5"));
             Assert.True(Shown(Play.Find("Mermaid2").transform, "Glasses/Glasses2"));
             Assert.Equal("Hair5", Play.Find("Mermaid3").transform.Find("Hair").GetComponent<MeshRenderer>().material.name);
-            Assert.Equal("Mermaid1", Play.Find("Mermaid3").transform.Find("Body").GetComponent<SkinnedMeshRenderer>().material.name);
+            Assert.Equal("Mermaid3", Play.Find("Mermaid3").transform.Find("Body").GetComponent<SkinnedMeshRenderer>().material.name);
             Transform fluffy = Play.Find("FluffyCat").transform.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head");
             Assert.True(Shown(fluffy, "Hats/Hat5") && Shown(fluffy, "Glasses/Glasses2"));
             Transform normal = Play.Find("NormalCat").transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2/Bip001 Neck/Bip001 Neck1/Bip001 Head");
