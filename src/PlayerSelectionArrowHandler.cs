@@ -24,6 +24,8 @@ public class PlayerSelectionArrowHandler : MonoBehaviour {
         // unlocked.
         UserPrefs.playerID = 0;
         currentSelectedPLayercount = 0;
+        // The camera goes back to the first character too, cutting short a move still on its way.
+        iTween.MoveTo(camera, GameObject.Find(playSelectionArray[0]).transform.position, 0f);
         UserPrefs.catData [0].catUnlocked = true;
         setButtonsFalse ();
     }

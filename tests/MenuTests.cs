@@ -76,6 +76,25 @@ namespace Tests
             Play.NoErrors();
         }
 
+        // Back while the camera is on its way to the second mermaid, then Play: the screen starts
+        // at the first mermaid, the camera as well as the choice.
+        [Fact]
+        public void ComingBackToTheSelectionShowsTheFirstMermaid()
+        {
+            Menu();
+            MainPlay();
+            Arrows.NextOnCLick();
+            Host.RunSeconds(2f);
+            Select("btn_Back");
+            MainPlay();
+            Host.RunSeconds(3.5f);
+            Assert.Equal(0, UserPrefs.playerID);
+            Assert.Equal(Play.Find("pos1").transform.position, Camera.main.transform.position);
+            Select("btn_Play");
+            Assert.Equal("Mermaid1", Play.Mermaid.transform.Find("Body").GetComponent<SkinnedMeshRenderer>().material.name);
+            Play.NoErrors();
+        }
+
         // The arrows stop at the third mermaid; Play is refused for a locked one and starts an
         // unlocked one, who wears her own material.
         [Fact]
