@@ -1,6 +1,7 @@
 // The level "Mermaid_Sim2" (build index 2): just the objects, tags, names, children and fields the
-// scripts look up, laid out in clusters far enough apart that the mermaid's detection sphere (20)
-// meets one thing at a time. Everything swims at depth y = 100, below the surface (230).
+// scripts look up, laid out in clusters far enough apart that the mermaid's detection sphere (150,
+// the radius NPCManager names) meets one place at a time. Everything swims at depth y = 100, below
+// the surface (230).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -120,7 +121,7 @@ namespace Example
             string[] names = { "ChallengeArea1", "ChallengeArea2", "ChallengeArea3", "ChallengeArea4", "ChallengeArea5", "ChallengeArea9" };
             for (int i = 0; i < names.Length; i++)
             {
-                GameObject area = Obj(names[i], areas, null, -300, 100, i * 100);
+                GameObject area = Obj(names[i], areas, null, -300, 100, i * 200);
                 area.Sphere(8f);
                 area.Mesh();
                 area.Add<ChallengeAreasController>();
@@ -157,7 +158,7 @@ namespace Example
             for (int row = 0; row < rows.Length; row++)
                 for (int i = 0; i < rows[row].Length; i++)
                 {
-                    GameObject item = Obj(rows[row][i], null, null, -400 - 40 * i, 100, 100 * row);
+                    GameObject item = Obj(rows[row][i], null, null, -400 - 40 * i, 100, 200 * row);
                     item.Mesh();
                     item.Sphere(2f);
                     item.Add<GoAndGetItemsController>();
@@ -173,7 +174,7 @@ namespace Example
             for (int row = 0; row < asked.Length; row++)
                 for (int i = 0; i < asked[row].Length; i++)
                 {
-                    GameObject item = Obj(asked[row][i], null, null, 100 + 100 * row + 40 * i, 100, 520);
+                    GameObject item = Obj(asked[row][i], null, null, 250 + 250 * row + 40 * i, 100, 520);
                     item.Mesh();
                     item.Sphere(2f);
                     item.Add<AskItemController>();
@@ -196,34 +197,34 @@ namespace Example
             Indicator(boy);
             boy.Add<BoyController>();
 
-            GameObject dolphin = Creature("Dolphin", null, "Dolphin", 100, 100, 600, 3f);
+            GameObject dolphin = Creature("Dolphin", null, "Dolphin", 250, 100, 600, 3f);
             Obj("Fin", dolphin);
             Indicator(dolphin);
             var waypoints = new Transform[5];
             for (int i = 0; i < waypoints.Length; i++)
             {
-                GameObject point = Obj("RaceWaypoint" + i, null, null, 100, 100, 650 + 60 * i);
+                GameObject point = Obj("RaceWaypoint" + i, null, null, 250, 100, 650 + 60 * i);
                 point.Mesh("Marker", false);
                 waypoints[i] = point.transform;
             }
             dolphin.Add<DolphinChallengeController>(d => d.dolphinWayPoints = waypoints);
 
-            GameObject octopus = Creature("Octopus", null, "Octopus", 200, 100, 600, 3f);
+            GameObject octopus = Creature("Octopus", null, "Octopus", 500, 100, 600, 3f);
             for (int i = 1; i <= 7; i++) Obj("Tentacle" + i, octopus);
             Indicator(octopus);
             octopus.Add<OctopusController>();
 
-            GameObject turtle = Creature("Turtle", null, "Turtle", 300, 100, 600, 3f);
+            GameObject turtle = Creature("Turtle", null, "Turtle", 750, 100, 600, 3f);
             Obj("Shell", turtle);
             Indicator(turtle);
             turtle.Add<TurtleController>();
 
-            GameObject dragon = Creature("RedSeaDragon", null, "RedSeaDragon", 400, 100, 600, 3f);
+            GameObject dragon = Creature("RedSeaDragon", null, "RedSeaDragon", 1000, 100, 600, 3f);
             Obj("Head", dragon);
             Indicator(dragon);
             dragon.Add<SeaDragonController>();
 
-            GameObject giver = Obj("SeahorseGiver", null, null, 500, 100, 600);
+            GameObject giver = Obj("SeahorseGiver", null, null, 1250, 100, 600);
             giver.Mesh();
             giver.Sphere(3f);
             giver.Add<SeahorseChallengeGiveController>();
@@ -240,14 +241,14 @@ namespace Example
             Obj("SinkingBoy", null, "SinkingBoy", 0, 102, 905).Mesh();
 
             // Area 10: once she finds the cave, the seahorse outside swims to its target inside.
-            GameObject cave = Obj("SeaHorseCave", null, null, -600, 100, 600);
+            GameObject cave = Obj("SeaHorseCave", null, null, -900, 100, 600);
             cave.Add<Light>();
             cave.Sphere(10f);
             cave.Add<SeaHorseCaveEscapeController>();
-            GameObject seahorse = Obj("CaveBlueSeaHorse", null, null, -600, 100, 640);
+            GameObject seahorse = Obj("CaveBlueSeaHorse", null, null, -900, 100, 640);
             seahorse.Mesh();
             seahorse.Sphere(1f);
-            Obj("SeaHorseTarget", null, null, -600, 100, 600);
+            Obj("SeaHorseTarget", null, null, -900, 100, 600);
         }
 
         // Area 5's last challenge: a dolphin that shows up, follows the mermaid and must reach the

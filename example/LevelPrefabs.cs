@@ -73,7 +73,7 @@ namespace Example
             Obj("CameraBodyCloseUp", mermaid, null, 0, 1.5f, -3);
             Obj("FrontCameraPos", mermaid, null, 0, 1, 4).Turned(180);
             Obj("SpellCastBody", mermaid, null, 0, 0.5f, 2);
-            Obj("PlayerDetectionSphere", mermaid, "PlayerDetectionSphere").Sphere(20f);
+            Obj("PlayerDetectionSphere", mermaid, "PlayerDetectionSphere").Sphere(150f);
             ParticleSystem right = Obj("RightArmBubbles", mermaid).Particles(true, 5f, 1f);
             ParticleSystem left = Obj("LeftArmBubbles", mermaid).Particles(true, 5f, 1f);
             TrailRenderer trail = Obj("Trail", mermaid).Add<TrailRenderer>(t => t.enabled = false);

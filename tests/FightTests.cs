@@ -137,7 +137,7 @@ namespace Tests
             Host.RunSeconds(2f);
             Assert.True(jelly.position.y > 100.5f);
 
-            Play.Place(new Vector3(600, 100, 100), 0f);
+            Play.Place(new Vector3(600, 100, -10), 0f);
             float y = jelly.position.y;
             Host.RunSeconds(1f);
             Assert.Equal(y, jelly.position.y);
@@ -151,7 +151,7 @@ namespace Tests
         {
             FaceTheShark();
             Assert.True(Host.RunUntil(() => Hud.playerHealthPanel.alpha == 1f, 5f));
-            Play.Place(new Vector3(600, 100, 100), 0f);
+            Play.Place(new Vector3(600, 100, -10), 0f);
             Host.RunSeconds(9.5f);
             Assert.Equal(1f, Hud.playerHealthPanel.alpha);
             Assert.Equal(0.95f, Hud.playerHealthBar.fillAmount, 3);

@@ -61,7 +61,7 @@ namespace Tests
             for (int i = 0; i < allies.Length; i++) Assert.Equal(before[i], At(allies[i]));
             // She swims along the row of allies, past each one, and on out of reach.
             Play.Place(new Vector3(-620, 100, -310), 90f);
-            Play.Joystick(0f, 1f, 30f);
+            Play.Joystick(0f, 1f, 50f);
             for (int i = 0; i < allies.Length; i++)
             {
                 Assert.True(Vector3.Distance(before[i], At(allies[i])) > 1f, allies[i] + " did not move");
