@@ -123,6 +123,24 @@ namespace Tests
             Play.NoErrors();
         }
 
+        // A shark that bit her and was hit stays within her detection sphere when she backs off to
+        // 45: it wanders and the enemy bar hides.
+        [Fact]
+        public void SharkThatBitHerWandersWhenSheBacksOffAndTheEnemyBarHides()
+        {
+            GameObject shark = FaceTheShark();
+            Assert.True(Host.RunUntil(() => Hud.playerHealthPanel.alpha == 1f, 5f));
+            shark.GetComponent<SharkController>().getHit(1);
+            Assert.Equal(1f, Hud.enemyHealthPanel.alpha);
+            Vector3 at = shark.transform.position;
+            Play.Place(at + new Vector3(0, 0, 45), 180f);
+            Host.RunSeconds(2f);
+            Assert.True(Vector3.Distance(at, shark.transform.position) > 3f);
+            Assert.Equal(0f, Hud.enemyHealthPanel.alpha);
+            Assert.False(Variables.isEnemyHealthBarShowing);
+            Play.NoErrors();
+        }
+
         // The jellyfish bobs while the mermaid is near and stings her for 3 when she swims into it.
         [Fact]
         public void JellyFishBobsAndStingsOnContact()
