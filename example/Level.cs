@@ -106,13 +106,12 @@ namespace Example
             return buttons;
         }
 
-        // The hint arrow: its first child carries the mesh and the direction script.
+        // The hint arrow carries the direction script; its first child carries the mesh.
         static void Arrow()
         {
             GameObject arrow = Obj("AlignedArrow", null, "AlignedArrow", 0, 105, 0);
-            GameObject mesh = Obj("Arrow", arrow);
-            mesh.Add<MeshRenderer>();
-            mesh.Add<ArrowDirectionController>();
+            Obj("Arrow", arrow).Add<MeshRenderer>();
+            arrow.Add<ArrowDirectionController>();
         }
 
         static GameObject ChallengeAreas()

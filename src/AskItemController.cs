@@ -12,8 +12,8 @@ public class AskItemController : MonoBehaviour
 
 	private void Start () 
 	{
-		// The arrow controller must sit on the first child of the AlignedArrow object.
-		challangeArrow = GameObject.FindWithTag("AlignedArrow").transform.GetChild (0).GetComponent<ArrowDirectionController> ();
+		// The arrow controller sits on the AlignedArrow object; its first child is the arrow mesh.
+		challangeArrow = GameObject.FindWithTag("AlignedArrow").GetComponent<ArrowDirectionController> ();
 
 		renderer = transform.GetComponentsInChildren<Renderer>();
 	}

@@ -34,10 +34,10 @@ public class ChallengeManager : SingletonForScripts<ChallengeManager>
             loadChallenge(i);
         }
 
-        // Needs an object tagged AlignedArrow whose first child carries ArrowDirectionController.
+        // Needs an object tagged AlignedArrow that carries ArrowDirectionController.
         // If it is missing, this line throws and the arrow stays null for the start and show
         // calls.
-        challangeArrow = GameObject.FindGameObjectWithTag("AlignedArrow").transform.GetChild(0).GetComponent<ArrowDirectionController>();
+        challangeArrow = GameObject.FindGameObjectWithTag("AlignedArrow").GetComponent<ArrowDirectionController>();
 
         // The tutorial starts with the level until it has been finished once.
         if (!UserPrefs.isTutorialFinished)

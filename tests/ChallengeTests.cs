@@ -200,6 +200,9 @@ namespace Tests
             Play.Level();
             Accept("Dolphin");
             SwimInto("DolphinFood");
+            // The picked item turns the hint arrow from it to the dolphin.
+            Transform arrow = Play.Find("AlignedArrow").transform, dolphin = GameObject.FindWithTag("Dolphin").transform;
+            Assert.True(Vector3.Angle(arrow.forward, dolphin.position - arrow.position) < 1f);
             SwimInto("Octopus", 3f);
             SwimInto("210");
             Assert.False(Variables.questSuccessful);
