@@ -72,9 +72,9 @@ public class BoyController : NPCQuest {
 	}
 
 	void OnTriggerExit(Collider obj) {
-		// Any collider leaving closes an open quest panel, not only the player.
+		// Only the player leaving closes an open quest panel.
 		GameObject questPickGO = GameObject.FindWithTag("QuestPickPanel");
-		if (questPickGO != null) {
+		if (questPickGO != null && obj.CompareTag ("Player")) {
 			Destroy (questPickGO);
 		}
 		if (obj.CompareTag ("PlayerDetectionSphere")) {

@@ -59,6 +59,11 @@ public class ChallengeAreasController : MonoBehaviour
 	
 	private void OnTriggerEnter(Collider obj) 
 	{
+		// The player coming back keeps the panel that her exit was about to close.
+		if (obj.CompareTag("Player"))
+		{
+			CancelInvoke ("DestroyPanel");
+		}
 		// Opens the menu only if none is already open and no challenge is running, preventing
 		// duplicate panels.
 		if (obj.CompareTag("Player") 
@@ -73,9 +78,11 @@ public class ChallengeAreasController : MonoBehaviour
 
 	private void OnTriggerExit(Collider obj)
 	{
-		// Any collider leaving schedules this, not just the player; the delay lets the menu stay
-		// briefly.
-		Invoke ("DestroyPanel", 2.5f);
+		// The player leaving schedules this; the delay lets the menu stay briefly.
+		if (obj.CompareTag("Player"))
+		{
+			Invoke ("DestroyPanel", 2.5f);
+		}
 	}
 
 	private void DestroyPanel()

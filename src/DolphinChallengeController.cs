@@ -174,10 +174,10 @@ public class DolphinChallengeController : NPCQuest {
             NPCAnim.turnOffAnimator();
         }
 
-        // Any exit, not only the player's, closes an open quest panel.
+        // The player's exit closes an open quest panel.
         GameObject questPanel = GameObject.FindWithTag("QuestPickPanel");
 
-        if(questPanel != null) {
+        if(questPanel != null && obj.CompareTag("Player")) {
             Destroy(questPanel);
         }
     }

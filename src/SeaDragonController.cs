@@ -65,7 +65,7 @@ public class SeaDragonController : NPCQuest {
 
 	void OnTriggerExit(Collider obj) {
 		GameObject questPickGO = GameObject.FindWithTag("QuestPickPanel");
-		if (questPickGO != null) {
+		if (questPickGO != null && obj.CompareTag ("Player")) {
 			Destroy (questPickGO);
 		}
 		if (obj.CompareTag ("PlayerDetectionSphere")) {

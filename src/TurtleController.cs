@@ -68,7 +68,7 @@ public class TurtleController : NPCQuest {
 
 	void OnTriggerExit(Collider obj) {
 		GameObject questPickGO = GameObject.FindWithTag("QuestPickPanel");
-		if (questPickGO != null) {
+		if (questPickGO != null && obj.CompareTag ("Player")) {
 			Destroy (questPickGO);
 		}
 		if (obj.CompareTag ("PlayerDetectionSphere")) {

@@ -191,6 +191,30 @@ namespace Tests
             Play.NoErrors();
         }
 
+        // An open quest panel stays while a fish passes through the giver or the area, and while she
+        // steps out of the area and back within 2.5 s.
+        [Fact]
+        public void QuestPanelStaysUntilSheLeaves()
+        {
+            Play.Level();
+            Transform fish = Play.Find("AllyDolphin").transform;
+            foreach (string giver in new[] { "Octopus", "ChallengeArea1" })
+            {
+                SwimInto(giver, 3f);
+                fish.position = Play.Find(giver).transform.position;
+                Host.RunFrames(2);
+                fish.position = new Vector3(-600, 100, -600);
+                Host.RunSeconds(3f);
+                Assert.NotNull(GameObject.FindWithTag("QuestPickPanel"));
+            }
+            Vector3 inside = Play.Mermaid.transform.position;
+            Play.Place(inside + new Vector3(0, 0, -15));
+            Play.Place(inside);
+            Host.RunSeconds(3f);
+            Assert.NotNull(GameObject.FindWithTag("QuestPickPanel"));
+            Play.NoErrors();
+        }
+
         // The dolphin's asked item counts only when fetched to the dolphin, not to another
         // character (who opens no panel during a challenge); another area's item counts nothing,
         // in a challenge of any kind.
