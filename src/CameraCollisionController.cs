@@ -44,7 +44,7 @@ public class CameraCollisionController : MonoBehaviour {
 
 	/// <summary>
 	/// Shared by both coroutines so a reverse switch starts from the current progress, not from an
-	/// end.
+	/// end; each switch stops the other first.
 	/// </summary>
 	float lerpPercentage;
 
@@ -104,6 +104,7 @@ public class CameraCollisionController : MonoBehaviour {
 			// e.g. 350 to 10 becomes -340.
 			rotationChangeX = cameraBodyUpTranform.localEulerAngles.x - cameraOriginalRotation.x;
 		
+			StopAllCoroutines ();
 			StartCoroutine (OnCollisionCameraSwitch());
 		}
 
@@ -113,6 +114,7 @@ public class CameraCollisionController : MonoBehaviour {
 			positionChangeZ = cameraBodyCloseUpTransform.localPosition.z - cameraOriginalPosition.z;
 			rotationChangeX = cameraBodyCloseUpTransform.localEulerAngles.x - cameraOriginalRotation.x;
 			
+			StopAllCoroutines ();
 			StartCoroutine (OnCollisionCameraSwitch());
 		}
 	}
@@ -126,6 +128,7 @@ public class CameraCollisionController : MonoBehaviour {
 
 			// An exit recomputes the same target as the enter so the reverse path matches even if
 			// another trigger changed it meanwhile.
+			StopAllCoroutines ();
 			StartCoroutine (OnNoCollisionCameraSwitch());
 		}
 
@@ -135,6 +138,7 @@ public class CameraCollisionController : MonoBehaviour {
 			positionChangeZ = cameraBodyCloseUpTransform.localPosition.z - cameraOriginalPosition.z;
 			rotationChangeX = cameraBodyCloseUpTransform.localEulerAngles.x - cameraOriginalRotation.x;
 			
+			StopAllCoroutines ();
 			StartCoroutine (OnNoCollisionCameraSwitch());
 		}
 	}

@@ -112,7 +112,7 @@ namespace Tests
         }
 
         // The camera body rises behind her on the terrain and comes close in her home, and goes
-        // back to where it was when she leaves.
+        // back to where it was when she leaves, even before it has risen.
         [Fact]
         public void CameraBodyMovesOnTerrainAndHomeAndBack()
         {
@@ -127,6 +127,11 @@ namespace Tests
             Host.RunSeconds(0.5f);
             Assert.Equal(new Vector3(0, 2, -6), body.localPosition);
             Assert.Equal(0f, Mathf.DeltaAngle(0f, body.localEulerAngles.x), 1);
+            // Out again before the body has risen: it goes back all the same.
+            Play.Place(new Vector3(0, 100, -55), 180f);
+            Play.Place(new Vector3(0, 100, -40), 180f);
+            Host.RunSeconds(1f);
+            Assert.Equal(new Vector3(0, 2, -6), body.localPosition);
 
             Play.Place(new Vector3(300, 100, -160), 180f);
             Assert.True(Play.SwimTo(new Vector3(300, 100, -190), 1f, 10f));
