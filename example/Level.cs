@@ -325,9 +325,9 @@ namespace Example
             GameObject mark = Obj("ExclamationMark", whale, null, 0, 8, 0);
             mark.Mesh();
             mark.Add<ExclamationMarkController>();
-            // The whale loops all but the last waypoint (which closes the loop at the first) and a
-            // ride set off toward waypoint 0 ends at waypoint 3: the whale begins there.
-            Vector3[] route = { new Vector3(0, 100, -400), new Vector3(200, 100, -400), new Vector3(200, 100, -800), new Vector3(0, 100, -600), new Vector3(0, 100, -400) };
+            // The whale loops its waypoints and a ride set off toward waypoint 0 ends at the last
+            // one: the whale begins there.
+            Vector3[] route = { new Vector3(0, 100, -400), new Vector3(200, 100, -400), new Vector3(200, 100, -600), new Vector3(0, 100, -600) };
             var waypoints = new Transform[route.Length];
             for (int i = 0; i < route.Length; i++)
                 waypoints[i] = Obj("RideWaypoint" + i, null, null, route[i].x, route[i].y, route[i].z).transform;

@@ -53,15 +53,14 @@ public class HumpbackWhaleRideController : NPCAlly {
 		if (Vector3.Distance (NPCTransform.position, rideWaypoints [waypointIndex].position) < acceptableWaypointDistance) {
 			waypointIndex++;
 
-			// The ride stops on returning to the index where it began.
-			if (waypointIndex.Equals (lastRiddenIndex)) 
+			// A ride stops on returning to the index where it began.
+			if (Variables.isWhaleRide && waypointIndex.Equals (lastRiddenIndex)) 
 			{
 				StopRide ();
 			} 
 
-			// Wraps at Length minus 1, so the final array entry is never targeted. With 5
-			// waypoints the path is 0 to 3.
-			if (waypointIndex >= (rideWaypoints.Length - 1)) {
+			// Wraps after the final array entry: with 5 waypoints the path is 0 to 4.
+			if (waypointIndex >= rideWaypoints.Length) {
 
 				waypointIndex = 0;
 			}
@@ -78,10 +77,10 @@ public class HumpbackWhaleRideController : NPCAlly {
 		exclamationIndicator.SetActive (false);
 		StartCoroutine (GameObject.FindWithTag ("Manager").GetComponent<CameraPositionController> ().SetWhaleCamera ());
 
-		// When starting at 0, the end index is set to Length minus 1. The wrap resets the index to
-		// 0 before it can reach that value.
+		// When starting at 0, the end index is set to Length, which is checked before the wrap
+		// resets the index to 0.
 		if (waypointIndex.Equals (0)) {
-			lastRiddenIndex = rideWaypoints.Length - 1;
+			lastRiddenIndex = rideWaypoints.Length;
 		} else {
 			lastRiddenIndex = waypointIndex;
 		}

@@ -8,7 +8,7 @@ namespace Tests
         static Vector3 At(string name) { return Play.Find(name).transform.position; }
 
         // Job 10: the trigger button seats the mermaid on the whale, pulls the camera back, the whale
-        // loops its waypoints back to where it began and lets her go, and the camera comes back.
+        // loops all its waypoints back to where it began and lets her go, and the camera comes back.
         [Fact]
         public void WhaleRideLoopsAndLetsGo()
         {
@@ -44,6 +44,14 @@ namespace Tests
             Host.RunSeconds(1f);
             Assert.Equal(anchorAtRest, anchor.localPosition);
             Assert.True(Vector3.Distance(Camera.main.transform.position, mermaid.position) < 8f);
+
+            // She stays near while the whale swims on: back where the ride ended, a lap later, it
+            // leaves her camera be.
+            Play.Place(new Vector3(100, 100, -500));
+            Assert.True(Host.RunUntil(() => Vector3.Distance(start, whale.position) > 100f, 60f));
+            Assert.True(Host.RunUntil(() => Vector3.Distance(start, whale.position) < 9f, 300f));
+            Host.RunSeconds(1f);
+            Assert.Equal(anchorAtRest, anchor.localPosition);
             Play.NoErrors();
         }
 
