@@ -26,7 +26,9 @@ public class JellyFishController : NPCEnemy {
 	}
 
 	void OnCollisionEnter(Collision obj) {
-		if (obj.gameObject.CompareTag ("Player")) {
+		// Like the shark's bite, a sting comes at most once per attack interval.
+		if (obj.gameObject.CompareTag ("Player") && Time.time > attackTimeStamp + attackDuration) {
+			attackTimeStamp = Time.time;
 			deliverAttack (0);
 		}
 	}

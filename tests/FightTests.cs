@@ -141,19 +141,32 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // The jellyfish bobs while the mermaid is near and stings her for 3 when she swims into it.
+        static void SwimIntoTheJelly()
+        {
+            Play.Place(Play.Find("JellyFish").transform.position + new Vector3(0, 0, -4), 0f);
+            Play.Joystick(0f, 1f, 0.4f);
+            Host.RunSeconds(0.5f);
+        }
+
+        // The jellyfish bobs while the mermaid is near and stings her for 3 when she swims into it,
+        // at most once every 5 s.
         [Fact]
         public void JellyFishBobsAndStingsOnContact()
         {
             Play.Level();
             Transform jelly = Play.Find("JellyFish").transform;
-            Play.Place(new Vector3(600, 100, 146), 0f);
-            Play.Joystick(0f, 1f, 0.4f);
+            // Its interval runs from the level start; health's first regeneration (6 s) comes first.
+            Host.RunSeconds(6.5f);
+            SwimIntoTheJelly();
             Assert.Equal(1f, Hud.playerHealthPanel.alpha);
-            Host.RunSeconds(0.5f);
+            Assert.InRange(Hud.playerHealthBar.fillAmount, 0.83f, 0.85f);
+            SwimIntoTheJelly();
             Assert.InRange(Hud.playerHealthBar.fillAmount, 0.83f, 0.85f);
             Host.RunSeconds(2f);
             Assert.True(jelly.position.y > 100.5f);
+            Host.RunSeconds(2f);
+            SwimIntoTheJelly();
+            Assert.True(Hud.playerHealthBar.fillAmount < 0.8f);
 
             Play.Place(new Vector3(600, 100, -10), 0f);
             float y = jelly.position.y;
