@@ -101,6 +101,11 @@ public class QuestCompleteListener: MonoBehaviour {
 			SingeltonBase<GAManager>.Instance.LogDesignEvent ("MainMenu:Facebook");
 			ShowFacebook ();
 		}
+		else if (this.name.Equals ("btn_Twitter")) {
+			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.BUTTONCLICKSOUND);
+			SingeltonBase<GAManager>.Instance.LogDesignEvent ("MainMenu:Twitter");
+			ShowTwitter ();
+		}
 	}
 	
 	/// <summary>

@@ -113,8 +113,9 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // QuestComplete: facebook opens the page and logs it, next closes the panel; restart reloads
-        // the level and home leaves for the menu; an ad is asked once the challenge indexes sum over 1.
+        // QuestComplete: facebook and twitter open their pages and log it, next closes the panel;
+        // restart reloads the level and home leaves for the menu; an ad is asked once the challenge
+        // indexes sum over 1.
         [Fact]
         public void QuestCompleteButtons()
         {
@@ -125,6 +126,10 @@ namespace Tests
             Assert.Contains(Host.Log, l => l.Contains("opens nothing") && l.Contains("facebook"));
             Assert.Equal("MainMenu:Facebook", Analytics.Events[Analytics.Events.Count - 1]);
             Assert.True(UserPrefs.isFbFan);
+            QuestClick("btn_Twitter");
+            Assert.Contains(Host.Log, l => l.Contains("opens nothing") && l.Contains("twitter"));
+            Assert.Equal("MainMenu:Twitter", Analytics.Events[Analytics.Events.Count - 1]);
+            Assert.True(UserPrefs.isTwitterAnnouncer);
             QuestClick("btn_Next");
             Assert.Null(GameObject.FindWithTag("QuestComplete"));
             Assert.False(Variables.isChallengeOn);
