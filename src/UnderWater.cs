@@ -41,10 +41,11 @@ public class UnderWater : MonoBehaviour
 			{
 				bubbles.Play();
 			}
-			RenderSettings.fog = defaultFog;
-			RenderSettings.fogColor = defaultFogColor;
-			RenderSettings.fogDensity = defaultFogDensity;
-			RenderSettings.skybox = defaultSkybox;
+			// Under water: fog in the sea colour set at start, and no skybox.
+			RenderSettings.fog = true;
+			RenderSettings.fogColor = Camera.main.backgroundColor;
+			RenderSettings.fogDensity = 0.01f;
+			RenderSettings.skybox = noSkybox;
 		} 
 		else if(!bubbles.isStopped)
 		{

@@ -29,6 +29,8 @@ namespace Tests
             Assert.False(Play.Find("JellyFish").GetComponent<Animator>().enabled);
             Assert.Equal(400f, Camera.main.layerCullDistances[9]);
             Assert.True(Camera.main.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
+            Assert.True(RenderSettings.fog);
+            Assert.Equal(new Color(0.1f, 0.3f, 0.4f, 0.7f), RenderSettings.fogColor);
             Assert.StartsWith("FPS = ", Play.Find("FPS").GetComponent<Text>().text);
 
             Assert.True(Variables.isTutorialOn);
