@@ -129,13 +129,13 @@ public class ArrowDirectionController : MonoBehaviour
 			}
 		}
 
-		// If no object matched, currTarget keeps its previous value; if it was never set this
-		// dereferences null.
-		if (currTarget.GetComponent<GoAndGetItemsController> () != null) 
+		// If no object matched, currTarget keeps its previous value; if it was never set there is
+		// no sparkle to show.
+		if (currTarget != null && currTarget.GetComponent<GoAndGetItemsController> () != null) 
 		{
 			currTarget.GetComponent<GoAndGetItemsController> ().showSparkleEffect ();
 		} 
-		else if(currTarget.GetComponent<AskItemController> () != null) 
+		else if(currTarget != null && currTarget.GetComponent<AskItemController> () != null) 
 		{
 			currTarget.GetComponent<AskItemController> ().showSparkleEffect ();
 		}

@@ -11,7 +11,7 @@ public class LevelExitListener : MonoBehaviour {
 	void Start () {
 		manager = GameObject.Find("Manager");
 
-		if (this.gameObject.name.Equals("btnCancel"))
+		if (this.gameObject.name.Equals("btn_Cancel"))
 		{
 			SingeltonBase<SubMenuManager>.Instance.EnableBackground();
 		}
