@@ -58,6 +58,8 @@ public class DolphinController : NPCAlly {
 	{
 		isActive = false;
 		isFollowPlayer = true;
+		// Each attempt waits for the player's touch again.
+		isFollowSwitch = false;
 		isGoAway = false;
 	}
 

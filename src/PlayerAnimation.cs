@@ -60,6 +60,7 @@ public class PlayerAnimation
 		this.playerAnim.SetBool ("IsLocomotion", false);
 		this.playerAnim.SetBool ("IsDownSwim", false);
 		this.playerAnim.SetBool ("IsUpSwim", true);
+		this.playerAnim.SetBool ("IsWave", false);
 		this.playerAnim.SetBool ("IsSleep", false);
 		this.playerAnim.SetBool ("IsSit", false);
 	}
@@ -69,6 +70,7 @@ public class PlayerAnimation
 		this.playerAnim.SetBool ("IsLocomotion", false);
 		this.playerAnim.SetBool ("IsDownSwim", true);
 		this.playerAnim.SetBool ("IsUpSwim", false);
+		this.playerAnim.SetBool ("IsWave", false);
 		this.playerAnim.SetBool ("IsSleep", false);
 		this.playerAnim.SetBool ("IsSit", false);
 	}

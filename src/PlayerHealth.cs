@@ -44,8 +44,7 @@ public class PlayerHealth
 
     public void regenerateHealth()
     {
-        // The cap is fixed at 20 whatever totalhealth is set to.
-        if (currentHealth < 20)
+        if (currentHealth < totalhealth)
         {
             currentHealth++;
         }

@@ -47,8 +47,8 @@ public class RotatePlayer : Player
         InitializeComponents();
         isUpBtn = false; isDownBtn = false;
 
-		downRotation = new Vector3(rotationFactor, playerTransform.rotation.y, playerTransform.rotation.z);
-		upRotation = new Vector3(-rotationFactor, playerTransform.rotation.y, playerTransform.rotation.z);
+		downRotation = new Vector3(rotationFactor, 0.0f, 0.0f);
+		upRotation = new Vector3(-rotationFactor, 0.0f, 0.0f);
 			
 		normalAngle = 0.0f;
 		upAngle = 360.0f;

@@ -44,8 +44,8 @@
 		    speed = 2.0f;
 
 		    surfaceLimit = 230.45f;
-		    downRotation = new Vector3(rotationFactor, playerTransform.rotation.y,playerTransform.rotation.z);
-		    upRotation = new Vector3(-rotationFactor, playerTransform.rotation.y,playerTransform.rotation.z);
+		    downRotation = new Vector3(rotationFactor, 0.0f, 0.0f);
+		    upRotation = new Vector3(-rotationFactor, 0.0f, 0.0f);
 
 
 			emptyBody = playerTransform.Find("EmptyBody");
