@@ -43,7 +43,7 @@ namespace Tests
             return int.Parse(questComplete.transform.Find("Stats/coins").GetChild(0).GetComponent<Text>().text);
         }
 
-        // Job 7: a challenge area opens the quest, accepting starts it, its item wins it.
+        // A challenge area opens the quest, accepting starts it, its item wins it.
         [Fact]
         public void ChallengeAreaQuestIsAcceptedWonAndRewarded()
         {

@@ -27,7 +27,7 @@ namespace Tests
             Assert.True(Vector3.Distance(shown.transform.position, item.transform.position) < 0.01f);
         }
 
-        // Job 2: a gold coin and a gem the spawn showed are swum into: each adds its value to the
+        // A gold coin and a gem the spawn showed are swum into: each adds its value to the
         // saved totals, is counted, plays its effect and hides.
         [Fact]
         public void TouchedCoinAndGemAddToSavedTotalsCountPlayEffectAndHide()

@@ -50,7 +50,7 @@ namespace Tests
             Assert.NotNull(GameObject.FindWithTag("QuestComplete"));
         }
 
-        // Job 11: the reset button reloads; pause opens the level-exit dialog, whose resume, restart
+        // The reset button reloads; pause opens the level-exit dialog, whose resume, restart
         // and home do what they say.
         [Fact]
         public void PauseDialogResumesRestartsAndGoesHome()

@@ -19,7 +19,7 @@ namespace Tests
             return shark;
         }
 
-        // Job 4: the held attack button swings the tail once per 1.15 s; a swing hits once.
+        // The held attack button swings the tail once per 1.15 s; a swing hits once.
         [Fact]
         public void HeldAttackButtonSwingsTheTailIntoTheShark()
         {
@@ -51,7 +51,7 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // Job 6: the shark chases and bites every 4 s for 3; the bar and the bloody screen show each
+        // The shark chases and bites every 4 s for 3; the bar and the bloody screen show each
         // bite; when her health is gone the mermaid dies and the level starts again 3 s later.
         [Fact]
         public void SharkBitesTheMermaidToDeathAndTheLevelStartsAgain()

@@ -19,7 +19,7 @@ namespace Tests
             return Vector3.Distance(before, Play.Mermaid.transform.position) > 1f;
         }
 
-        // Job 9: sit on the sofa, place a decoration and the bed, sleep in it, and find them placed
+        // Sit on the sofa, place a decoration and the bed, sleep in it, and find them placed
         // on the next load.
         [Fact]
         public void SofaDecorationsAndBed()

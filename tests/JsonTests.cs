@@ -7,7 +7,7 @@ namespace Tests
 {
     public class JsonTests
     {
-        // Job 17: the JSON sample logs the list's count; the BSON sample logs the document in
+        // The JSON sample logs the list's count; the BSON sample logs the document in
         // base64, then the string read back from it.
         [Fact]
         public void SamplesLogWhatTheyRoundTrip()

@@ -40,7 +40,7 @@ namespace Tests
 
         static float LockAlpha { get { return GameObject.FindWithTag("lock_SelectionMenu").GetComponent<CanvasGroup>().alpha; } }
 
-        // Job 13: main menu, mermaid selection with the arrows, the lock and the coins, back, and play
+        // Main menu, mermaid selection with the arrows, the lock and the coins, back, and play
         // into the level.
         [Fact]
         public void MenusSelectAMermaidAndStartTheLevel()
@@ -136,7 +136,7 @@ namespace Tests
             return GameObject.FindWithTag("PlayerSelectionMenu").transform.Find(name).GetComponent<T>();
         }
 
-        // Job 14: the toggles dress the three mermaids and save; the models and the level's mermaid
+        // The toggles dress the three mermaids and save; the models and the level's mermaid
         // show the saved outfit on start.
         [Fact]
         public void TogglesDressTheMermaidsAndTheOutfitIsShownOnStart()
@@ -209,7 +209,7 @@ namespace Tests
 
         static string Label(string tag) { return GameObject.FindWithTag(tag).GetComponent<Text>().text; }
 
-        // Job 15: the store from the selection menu: unpaid and paid packages, remove ads, back.
+        // The store from the selection menu: unpaid and paid packages, remove ads, back.
         [Fact]
         public void StoreCreditsOnlyPaidPackagesAndGoesBack()
         {

@@ -6,7 +6,7 @@ namespace Tests
 {
     public class SaveTests
     {
-        // Job 16: every kind of saved member survives a Save and a Load in a fresh state.
+        // Every kind of saved member survives a Save and a Load in a fresh state.
         [Fact]
         public void SavedProgressSurvivesSaveAndLoad()
         {

@@ -7,7 +7,7 @@ namespace Tests
     {
         static Vector3 At(string name) { return Play.Find(name).transform.position; }
 
-        // Job 10: the trigger button seats the mermaid on the whale, pulls the camera back, the whale
+        // The trigger button seats the mermaid on the whale, pulls the camera back, the whale
         // loops all its waypoints back to where it began and lets her go, and the camera comes back.
         [Fact]
         public void WhaleRideLoopsAndLetsGo()
@@ -55,7 +55,7 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // Job 12, creatures: the allies wander only while her detection sphere is near; the quest
+        // Creatures: the allies wander only while her detection sphere is near; the quest
         // turtle walks and stands by turns; the seashell snaps shut on a touch and opens 5 s after
         // she leaves.
         [Fact]
@@ -106,7 +106,7 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // Job 12, motion: the floating rock and the challenge areas bob, the exclamation marks and
+        // Motion: the floating rock and the challenge areas bob, the exclamation marks and
         // the hint's sparkle spin.
         [Fact]
         public void RocksAndAreasBobMarksAndSparklesSpin()
@@ -167,7 +167,7 @@ namespace Tests
             Play.NoErrors();
         }
 
-        // Job 12, breaks and effects: the vase she bumps is scored and shattered, its pieces scatter
+        // Breaks and effects: the vase she bumps is scored and shattered, its pieces scatter
         // and go; the coin's, the gem's and the fireball's effects end and are removed.
         [Fact]
         public void VaseShattersAndEffectsEnd()

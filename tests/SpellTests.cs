@@ -26,7 +26,7 @@ namespace Tests
             Host.RunSeconds(Mathf.Max(1.5f, cast + 2.05f - Time.time));
         }
 
-        // Job 5: fire and thunder take one from the HUD counters and home on the shark off to the
+        // Fire and thunder take one from the HUD counters and home on the shark off to the
         // side for 2 and 4; with no thunder left the dialog opens once and buying refills it.
         [Fact]
         public void SpellsHomeOnTheSharkAndMoreAreBought()

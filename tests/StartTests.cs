@@ -7,7 +7,7 @@ namespace Tests
 {
     public class StartTests
     {
-        // Job 1: the level starts with the mermaid, camera, HUD, characters and effects running.
+        // The level starts with the mermaid, camera, HUD, characters and effects running.
         [Fact]
         public void LevelStartsWithMermaidCameraHudAndTutorial()
         {

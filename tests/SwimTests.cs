@@ -31,7 +31,7 @@ namespace Tests
             Host.Frame();
         }
 
-        // Job 3: a touch brings the touch joystick; dragged forward she swims at 10 a second with the
+        // A touch brings the touch joystick; dragged forward she swims at 10 a second with the
         // locomotion animation and a stroke blows bubbles, the camera following behind; lifting the
         // finger removes the joystick and rests her; back, turn, and the up and down buttons.
         [Fact]

@@ -18,7 +18,7 @@ namespace Tests
             Host.Frame();
         }
 
-        // Job 8: the markers 0, 1, 2, the attack (step 3) and marker 4, each with its description;
+        // The markers 0, 1, 2, the attack (step 3) and marker 4, each with its description;
         // the finished flag is saved, the challenge areas come back and stay on the next load.
         [Fact]
         public void TutorialIsPlayedThroughInOrderAndSaved()
