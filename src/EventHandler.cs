@@ -437,9 +437,8 @@ public class EventHandler : MonoBehaviour {
 	private void UpdateTimerText()
 	{
 		// Formats the time as m:ss. For example 125 seconds gives "2:05".
-		int dummyChallengeTimer = challengeTimer;
-		int mins = dummyChallengeTimer / 60;
-		int secs = dummyChallengeTimer % 60;
+		int mins = challengeTimer / 60;
+		int secs = challengeTimer % 60;
 		
 		string timeMins = mins.ToString();
 		string timeSecs = secs.ToString();
