@@ -88,7 +88,7 @@
 				// A local up of 6 times speed 2 gives 12 units per second along the tilted axis.
 				verticalMoveDirection = new Vector3 (0.0f , 6.0f, 0.0f);
 				verticalMoveDirection = transform.TransformDirection (verticalMoveDirection);
-				verticalMoveDirection *= (float)speed;
+				verticalMoveDirection *= speed;
 	            controller.Move (verticalMoveDirection * Time.deltaTime);
 			}else{
 				isOnSurface = true;
@@ -121,7 +121,7 @@
 			        // 2 times speed 2 sinks at 4 units per second, a third of the rising rate.
 			        verticalMoveDirection = new Vector3 (0.0f , 2.0f, 0.0f);
 			        verticalMoveDirection = transform.TransformDirection (verticalMoveDirection);
-			        verticalMoveDirection *= (float)speed;
+			        verticalMoveDirection *= speed;
 			        controller.Move (-verticalMoveDirection * Time.deltaTime);
 			
 			
