@@ -191,10 +191,10 @@ public class DolphinChallengeController : NPCQuest {
     /// s.
     /// </summary>
     public override void acceptChallenge(string obj) {
-        GameObject htmlObject = new GameObject();
-        htmlObject.name = obj;
+        GameObject obtainItem = new GameObject();
+        obtainItem.name = obj;
 
-        SingletonForScripts<ChallengeManagerInterface>.Instance.registerForChallenge(htmlObject);
-        Destroy(htmlObject,5f);
+        SingletonForScripts<ChallengeManagerInterface>.Instance.registerForChallenge(obtainItem);
+        Destroy(obtainItem,5f);
     }
 }
