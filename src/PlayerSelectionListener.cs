@@ -59,8 +59,8 @@ public class PlayerSelectionListener: MonoBehaviour {
 		// Reuses an existing Referrer object when one is tagged in the scene, otherwise
 		// instantiates the prefab from Resources, so there is one sprite source per scene.
 		if (GameObject.FindWithTag ("Referrer") == null) {
-			GameObject temp = (GameObject)Instantiate (Resources.Load ("Referrer"));
-			references = temp.GetComponent<ReferenceScript> ();
+			GameObject referrer = (GameObject)Instantiate (Resources.Load ("Referrer"));
+			references = referrer.GetComponent<ReferenceScript> ();
 		} else {
 			references = GameObject.FindWithTag ("Referrer").GetComponent<ReferenceScript> ();
 		}
