@@ -33,7 +33,7 @@ public class CollectibleSpawnManager : MonoBehaviour
     }
     public void spawnBronzeCoins()
     {
-        int ran = 0;
+        int shownCount = 0;
         bool[] getRandomCoins = new bool[coinsBronze.Length];
         for (int i = 0; i < coinsBronze.Length; i++)
         {
@@ -41,13 +41,13 @@ public class CollectibleSpawnManager : MonoBehaviour
             {
                 getRandomCoins[i] = true;
                 coinsBronze[i].GetComponent<Coin>().showCoin();
-                ran++;
+                shownCount++;
             }
             // Because the walk stops at the cap, items early in the array are picked far more
             // often. With 20 bronze slots about 10 pass the coin flip, so the cap of 5 is usually
             // reached around slot 10 and later slots rarely show. Arrays shorter than the cap can
             // show fewer items.
-            if (ran == 5)
+            if (shownCount == 5)
             {
                 break;
             }
@@ -58,7 +58,7 @@ public class CollectibleSpawnManager : MonoBehaviour
 
     public void spawnGoldCoins()
     {
-        int ran = 0;
+        int shownCount = 0;
         bool[] getRandomCoins = new bool[coinsGold.Length];
         for (int i = 0; i < coinsGold.Length; i++)
         {
@@ -66,9 +66,9 @@ public class CollectibleSpawnManager : MonoBehaviour
             {
                 getRandomCoins[i] = true;
                 coinsGold[i].GetComponent<Coin>().showCoin();
-                ran++;
+                shownCount++;
             }
-            if (ran == 3)
+            if (shownCount == 3)
             {
                 break;
             }
@@ -79,7 +79,7 @@ public class CollectibleSpawnManager : MonoBehaviour
 
     public void spawnPlatinumCoins()
     {
-        int ran = 0;
+        int shownCount = 0;
         bool[] getRandomCoins = new bool[coinsPlatinum.Length];
         for (int i = 0; i < coinsPlatinum.Length; i++)
         {
@@ -87,9 +87,9 @@ public class CollectibleSpawnManager : MonoBehaviour
             {
                 getRandomCoins[i] = true;
                 coinsPlatinum[i].GetComponent<Coin>().showCoin();
-                ran++;
+                shownCount++;
             }
-            if (ran == 2)
+            if (shownCount == 2)
             {
                 break;
             }
@@ -99,7 +99,7 @@ public class CollectibleSpawnManager : MonoBehaviour
 
     public void spawnGems()
     {
-        int ran = 0;
+        int shownCount = 0;
         bool[] getRandomCoins = new bool[gems.Length];
         for (int i = 0; i < gems.Length; i++)
         {
@@ -107,9 +107,9 @@ public class CollectibleSpawnManager : MonoBehaviour
             {
                 getRandomCoins[i] = true;
                 gems[i].GetComponent<Gem>().showGem();
-                ran++;
+                shownCount++;
             }
-            if (ran == 2)
+            if (shownCount == 2)
             {
                 break;
             }
