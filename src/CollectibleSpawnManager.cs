@@ -34,12 +34,12 @@ public class CollectibleSpawnManager : MonoBehaviour
     public void spawnBronzeCoins()
     {
         int shownCount = 0;
-        bool[] getRandomCoins = new bool[coinsBronze.Length];
+        bool[] isShown = new bool[coinsBronze.Length];
         for (int i = 0; i < coinsBronze.Length; i++)
         {
             if (UnityEngine.Random.Range(0, 2) == 0)
             {
-                getRandomCoins[i] = true;
+                isShown[i] = true;
                 coinsBronze[i].GetComponent<Coin>().showCoin();
                 shownCount++;
             }
@@ -59,12 +59,12 @@ public class CollectibleSpawnManager : MonoBehaviour
     public void spawnGoldCoins()
     {
         int shownCount = 0;
-        bool[] getRandomCoins = new bool[coinsGold.Length];
+        bool[] isShown = new bool[coinsGold.Length];
         for (int i = 0; i < coinsGold.Length; i++)
         {
             if (UnityEngine.Random.Range(0, 2) == 0)
             {
-                getRandomCoins[i] = true;
+                isShown[i] = true;
                 coinsGold[i].GetComponent<Coin>().showCoin();
                 shownCount++;
             }
@@ -80,12 +80,12 @@ public class CollectibleSpawnManager : MonoBehaviour
     public void spawnPlatinumCoins()
     {
         int shownCount = 0;
-        bool[] getRandomCoins = new bool[coinsPlatinum.Length];
+        bool[] isShown = new bool[coinsPlatinum.Length];
         for (int i = 0; i < coinsPlatinum.Length; i++)
         {
             if (UnityEngine.Random.Range(0, 2) == 0)
             {
-                getRandomCoins[i] = true;
+                isShown[i] = true;
                 coinsPlatinum[i].GetComponent<Coin>().showCoin();
                 shownCount++;
             }
@@ -100,12 +100,12 @@ public class CollectibleSpawnManager : MonoBehaviour
     public void spawnGems()
     {
         int shownCount = 0;
-        bool[] getRandomCoins = new bool[gems.Length];
+        bool[] isShown = new bool[gems.Length];
         for (int i = 0; i < gems.Length; i++)
         {
             if (UnityEngine.Random.Range(0, 2) == 0)
             {
-                getRandomCoins[i] = true;
+                isShown[i] = true;
                 gems[i].GetComponent<Gem>().showGem();
                 shownCount++;
             }
