@@ -40,8 +40,7 @@ public class PlayerSelectionArrowHandler : MonoBehaviour {
 	}
 
     public void NextOnCLick() {
-        // The bound 4 equals playSelectionArray.Length, so the index stays in range.
-        if (currentSelectedPLayercount + 1 < 4) {
+        if (currentSelectedPLayercount + 1 < playSelectionArray.Length) {
             preArrow.GetComponent<UnityEngine.UI.Image>().enabled = true;
             preArrow.GetComponent<UnityEngine.UI.Button>().interactable = true;
             currentSelectedPLayercount++;
