@@ -26,7 +26,7 @@ public class GlassesToggleController : MonoBehaviour {
     /// </summary>
     public void onToggleClicked(int currGlasses) {
         preGlasses = (UserPrefs.catData[UserPrefs.playerID].currGlasses);
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < Variables.totalCats; i++) {
             UserPrefs.catData[i].currGlasses = currGlasses;
             cats[i].GetComponent<CuteCatOutfitController>().hideGlasses(preGlasses);
             cats[i].GetComponent<CuteCatOutfitController>().showGlasses(i);
