@@ -9,10 +9,10 @@ public class SinkBoatExclamationMarkController : MonoBehaviour {
 	void OnTriggerEnter(Collider obj){
         if (obj.gameObject.tag.Equals("Player") && Variables.isChallenge5On && UserPrefs.currentChallenge5.Equals(0))
         {
-            GameObject htmlObject = new GameObject();
-            htmlObject.name = 500.ToString();
-            SingletonForScripts<ChallengeManagerInterface>.Instance.registerForChallenge(htmlObject);
-            Destroy(htmlObject, 5f);
+            GameObject obtainItem = new GameObject();
+            obtainItem.name = 500.ToString();
+            SingletonForScripts<ChallengeManagerInterface>.Instance.registerForChallenge(obtainItem);
+            Destroy(obtainItem, 5f);
             Destroy(GameObject.FindGameObjectWithTag("SinkingBoy"));
         }
 	}
