@@ -12,10 +12,10 @@ public class JoyStickInsantiate : MonoBehaviour {
 		}
 		if(Input.touchCount>0){
 			if(Input.GetTouch(0).phase == TouchPhase.Ended){
-				GameObject lObj = GameObject.FindWithTag("Single Joystick");
+				GameObject joystick = GameObject.FindWithTag("Single Joystick");
 				 
-				if(lObj != null){
-					Destroy(lObj.gameObject);
+				if(joystick != null){
+					Destroy(joystick.gameObject);
 				}
 			}
 		}
