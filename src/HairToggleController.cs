@@ -27,7 +27,7 @@ public class HairToggleController : MonoBehaviour {
     /// </summary>
     public void onToggleClicked(int currHair) {
         preHair = (UserPrefs.catData[UserPrefs.playerID].currShoes);
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < Variables.totalCats; i++) {
             UserPrefs.catData[i].currShoes = currHair;
             cats[i].GetComponent<CuteCatOutfitController>().showHair(i);
         }
