@@ -6,7 +6,7 @@ public class ShatterScatterScript : MonoBehaviour {
     /// <summary>
     /// Compared with relative speed in units per second, so nearly any contact qualifies.
     /// </summary>
-    float requiredForce = 0.01f;
+    float requiredSpeed = 0.01f;
     void Start () {
         cf = GetComponent<ConstantForce>();
         // The pieces left by a shatter are what scatters.
@@ -20,7 +20,7 @@ public class ShatterScatterScript : MonoBehaviour {
     {
         if (collision.gameObject.CompareTag("Player")|| collision.gameObject.CompareTag("Floor")||collision.gameObject.CompareTag("Wall"))
         {
-            if (collision.relativeVelocity.magnitude >= requiredForce)
+            if (collision.relativeVelocity.magnitude >= requiredSpeed)
             {
                     foreach (ContactPoint contact in collision.contacts)
                     {
